@@ -34,6 +34,7 @@ namespace WindowsPhoneGame1
         Texture2D starTexture;
         SpriteFont pisava;
         TouchCollection prejsnoStanje;
+        MouseState prejsnaMiska;
         
         List<Point> sredisca = new List<Point>();
         List<Polje> mojapolja = new List<Polje>();
@@ -153,6 +154,11 @@ namespace WindowsPhoneGame1
             {
                 MediaPlayer.Pause();
             }
+            // On the desktop the touch panel stays empty: a fresh left press stands in for the tap.
+            MouseState miska = Mouse.GetState();
+            if (miska.LeftButton == ButtonState.Pressed && prejsnaMiska.LeftButton == ButtonState.Released)
+                MojVmesnik.kliknilSemTukaj(new Point(miska.X, miska.Y));
+            prejsnaMiska = miska;
             // The touch state is kept as the previous frame's state.
             prejsnoStanje = kliknjeno;
             base.Update(gameTime);

@@ -2,6 +2,20 @@ using System;
 
 namespace WindowsPhoneGame1
 {
+    static class Program
+    {
+        /// <summary>
+        /// The start: runs the game in a window, where the mouse stands in for the tap.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1())
+            {
+                game.IsMouseVisible = true;
+                game.Run();
+            }
+        }
+    }
     /// <summary>
     /// A region of fields identified by index, with the production it yields to an owner.
     /// </summary>

@@ -176,9 +176,11 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                     (Simulacija_Napad(trenutnoStanje));
 
                 trenutnoStanjeIteracije = new Igra(trenutnoStanje);
-                // Keeps the post-attack state only if our player's territory count is unchanged
-                // from the current best candidate.
-                if (preveriTrenutnoStanje.igralci[igralecNaVrsti].indexPolj.Count ==
+                // Keeps the post-attack state if our player's territory count is unchanged from
+                // the current best candidate, or if the attack took out an earlier player, so that
+                // our index is past the end of the shrunken list.
+                if (trenutnoStanjeIteracije.igralci.Count <= igralecNaVrsti ||
+                    preveriTrenutnoStanje.igralci[igralecNaVrsti].indexPolj.Count ==
                     trenutnoStanjeIteracije.igralci[igralecNaVrsti].indexPolj.Count)
                     preveriTrenutnoStanje = new Igra(trenutnoStanjeIteracije);
 
