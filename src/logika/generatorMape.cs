@@ -26,7 +26,8 @@ namespace WindowsPhoneGame1.logika
             1, 1, 3, 3, 4,
             1, 1, 3, 3, 4
         };
-        static readonly Color[] barve = { Color.Red, Color.Yellow, Color.Green, Color.Blue, Color.Purple };
+        // The settings' swatches pick the first four.
+        public static readonly Color[] barve = { Color.Red, Color.Yellow, Color.Green, Color.Blue, Color.Purple };
         static readonly string[] imena = { "Rdeci", "Rumeni", "Zeleni", "Modri", "Vijolicni" };
 
         /// <summary>

@@ -54,13 +54,12 @@ namespace WindowsPhoneGame1.logika
         }
         void kliknilNastavitve(Point tocka)
         {
-            Color[] barve = { Color.Red, Color.Yellow, Color.Green, Color.Blue };
             int[] x = { 355, 418, 480, 542 };
             for (int i = 0; i < 4; i++)
             {
                 if (new Rectangle(x[i], 178, 60, 48).Contains(tocka))
                 {
-                    mojeNastavitve.mojaBarva = barve[i];
+                    mojeNastavitve.mojaBarva = generatorMape.barve[i];
                     return;
                 }
             }
