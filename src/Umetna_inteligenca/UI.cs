@@ -324,7 +324,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                     stanjePremikaSkupno = trenutnoStanje.mapa.polja[index].steviloVojakov +
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov;
 
-                                    if (stanjePremikaSkupno / 2 >= indexNajboljsegaSosedaLokacija)
+                                    if (stanjePremikaSkupno / 2 >= trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
                                         // Integer halving drops an odd soldier: a total of 7 gives
                                         // 3 and 3.
@@ -334,7 +334,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov =
                                             stanjePremikaSkupno / 2;
                                     }
-                                    else if (stanjePremikaSkupno > indexNajboljsegaSosedaLokacija)
+                                    else if (stanjePremikaSkupno > trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
                                         // A coin flip chooses which field is set first to the
                                         // total minus the best neighbour's troops; the other field
@@ -775,7 +775,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov;
 
                                     // Integer halving of the pooled troops drops an odd soldier.
-                                    if (stanjePremikaSkupno / 2 >= indexNajboljsegaSosedaLokacija)
+                                    if (stanjePremikaSkupno / 2 >= trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
                                         trenutnoStanje.mapa.polja[index].steviloVojakov =
                                             stanjePremikaSkupno / 2;
@@ -783,7 +783,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov =
                                             stanjePremikaSkupno / 2;
                                     }
-                                    else if (stanjePremikaSkupno > indexNajboljsegaSosedaLokacija)
+                                    else if (stanjePremikaSkupno > trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
                                         splosnoStanjePremika = rand.Next(0, 2);
 

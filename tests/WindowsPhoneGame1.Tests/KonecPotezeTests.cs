@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using WindowsPhoneGame1.logika;
+using WindowsPhoneGame1.Umetna_inteligenca;
 using Xunit;
 
 namespace WindowsPhoneGame1.Tests
@@ -94,6 +96,36 @@ namespace WindowsPhoneGame1.Tests
             Assert.Single(vmesnik.mojaIgra.igralci);
             Assert.NotEqual(vmesnik.mojeNastavitve.mojaBarva, vmesnik.mojaIgra.igralci[0].barva);
             Assert.Equal(0, vmesnik.mojaIgra.mapa.polja[zadnje].indexLastnika);
+        }
+
+        [Fact]
+        public void Racunalnikova_fortifikacija_ne_pusti_polja_pod_nic()
+        {
+            // The computer's fields 1 and 2 share their best enemy neighbour 3: its index is below
+            // the pair's 4 soldiers and its 5 soldiers are above them.
+            List<Polje> polja = new List<Polje>
+            {
+                new Polje(new List<Point>(), new Point(40, 100), new List<int> { 3 }, 0, 0, 1),
+                new Polje(new List<Point>(), new Point(85, 100), new List<int> { 2, 3 }, 0, 1, 2),
+                new Polje(new List<Point>(), new Point(130, 100), new List<int> { 1, 3 }, 0, 1, 2),
+                new Polje(new List<Point>(), new Point(85, 150), new List<int> { 0, 1, 2 }, 0, 0, 5)
+            };
+            List<Igralec> igralci = new List<Igralec>
+            {
+                new Igralec("igralec 0", Color.Red, 0, new List<int>()),
+                new Igralec("igralec 1", Color.Yellow, 0, new List<int>())
+            };
+            Igra igra = new Igra(new Mapa("trikotnik", polja, new List<Skupina> { new Skupina(new List<int> { 0, 1, 2, 3 }, 2) }), igralci);
+            igra.naPotezi = 1;
+            igra.faza = fazaIgre.fortifikacija;
+            UI racunalnik = new UI(igra);
+
+            racunalnik.FazaIgre_Fortifikacija();
+
+            List<Polje> potem = racunalnik.trenutnaIgra.mapa.polja;
+            Assert.All(potem, p => Assert.True(p.steviloVojakov >= 0));
+            Assert.Equal(4, potem[1].steviloVojakov + potem[2].steviloVojakov);
+            Assert.Equal(new[] { 1, 5 }, new[] { potem[0].steviloVojakov, potem[3].steviloVojakov });
         }
     }
 }
