@@ -117,7 +117,6 @@ namespace WindowsPhoneGame1.Tests
             };
             Igra igra = new Igra(new Mapa("trikotnik", polja, new List<Skupina> { new Skupina(new List<int> { 0, 1, 2, 3 }, 2) }), igralci);
             igra.naPotezi = 1;
-            igra.faza = fazaIgre.fortifikacija;
             UI racunalnik = new UI(igra);
 
             racunalnik.FazaIgre_Fortifikacija();
