@@ -39,8 +39,7 @@ namespace WindowsPhoneGame1
         public double Direction
         {
             get { return direction; }
-            // The setter ignores its value and always resets the heading to zero.
-            set { direction = 0; }
+            set { direction = value; }
         }
 
         public Texture2D PlayerTexture
@@ -242,7 +241,7 @@ namespace WindowsPhoneGame1
             {
                 angle += 360;
             }
-            else if(angle > 360)
+            else if(angle >= 360)
             {
                 angle -= 360;
             }

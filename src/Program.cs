@@ -32,13 +32,13 @@ namespace WindowsPhoneGame1
         }
         /// <summary>
         /// Throws rather than returning false; the return value is always true when it returns at
-        /// all. The upper bound admits an index equal to steviloPolj.
+        /// all.
         /// </summary>
         public bool preveriSkupino(int steviloPolj)
         {
             foreach (int i in indexClana)
             {
-                if (!(i >= 0 && i <= steviloPolj))
+                if (!(i >= 0 && i < steviloPolj))
                 {
                     throw new Exception("Skupina vsebuje neveljavne indexe clanov");
                 }

@@ -6,8 +6,8 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
     {
         public Igra trenutnaIgra;
 
-        TimeSpan zacetekZanke;
-        TimeSpan konecZanke;
+        DateTime zacetekZanke;
+        DateTime konecZanke;
 
         int casIzvajanje;
         double casTrajanjaZanke;
@@ -55,8 +55,10 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
 
             rand = new Random();
             casTrajanjaZanke = 400;
+            // Resets the flag shared with the other phases, which leave it true.
+            konecSimulacije = false;
 
-            zacetekZanke = DateTime.Now.TimeOfDay;
+            zacetekZanke = DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 // Soldiers are placed one at a time on random fields until the player's reserve is
@@ -113,7 +115,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                         stevec_zmagovalnihStanj;
                 }
 
-                konecZanke = DateTime.Now.TimeOfDay;
+                konecZanke = DateTime.UtcNow;
                 casTrajanjaZanke = 
                     (konecZanke - zacetekZanke).TotalMilliseconds;
 
@@ -168,7 +170,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             Igra trenutnoStanjeIteracije = new Igra(trenutnoStanje);
             Igra preveriTrenutnoStanje = new Igra(trenutnoStanje);
 
-            zacetekZanke = DateTime.Now.TimeOfDay;
+            zacetekZanke = DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 trenutnoStanje.faza = fazaIgre.napadanje;
@@ -224,7 +226,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                         preveriTrenutnoStanje = new Igra(trenutnoStanjeIteracije);
 
 
-                konecZanke = DateTime.Now.TimeOfDay;
+                konecZanke = DateTime.UtcNow;
                 casTrajanjaZanke =
                     (konecZanke - zacetekZanke).TotalMilliseconds;
 
@@ -273,7 +275,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             konecSimulacije = false;
             casIzvajanje = 300;
 
-            zacetekZanke = DateTime.Now.TimeOfDay;
+            zacetekZanke = DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 for (int j = 0;
@@ -320,19 +322,19 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                 {
                                     // Both fields share the same best neighbour, so the pair's
                                     // troops are pooled and redistributed. The total stays the
-                                    // same except in the halving branch.
+                                    // same.
                                     stanjePremikaSkupno = trenutnoStanje.mapa.polja[index].steviloVojakov +
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov;
 
                                     if (stanjePremikaSkupno / 2 >= trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
-                                        // Integer halving drops an odd soldier: a total of 7 gives
-                                        // 3 and 3.
+                                        // An odd soldier goes to the neighbour: a total of 7 gives
+                                        // 3 and 4.
                                         trenutnoStanje.mapa.polja[index].steviloVojakov =
                                             stanjePremikaSkupno / 2;
 
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov =
-                                            stanjePremikaSkupno / 2;
+                                            stanjePremikaSkupno - stanjePremikaSkupno / 2;
                                     }
                                     else if (stanjePremikaSkupno > trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
@@ -499,7 +501,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                         break;
                 }
 
-                konecZanke = DateTime.Now.TimeOfDay;
+                konecZanke = DateTime.UtcNow;
                 casTrajanjaZanke =
                     (konecZanke - zacetekZanke).TotalMilliseconds;
 
@@ -528,14 +530,15 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             int stevec_zmagovalnihStanj = 0;
 
             rand = new Random();
-            // Only casTrajanjaZanke is set here. The budget and the stop flag are the shared
-            // fields, so the loop runs only while konecSimulacije is still false from the caller.
+            // The budget is the shared field, left by the caller's last phase. The shared stop
+            // flag is reset, as the fortification before this call leaves it true.
             casTrajanjaZanke = 300;
+            konecSimulacije = false;
 
             // A local that hides the field, so the search plays for the state's current player.
             int igralecNaVrsti = trenutnoStanje.naPotezi;
 
-            zacetekZanke = DateTime.Now.TimeOfDay;
+            zacetekZanke = DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 // The player being simulated has already been eliminated, so the state is returned
@@ -577,9 +580,8 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
 
                 }
 
-                // A strictly better trial replaces the choice. On a tie, a coin flip may take
-                // trenutnoStanje instead, which is the board after the trial attacks rather than
-                // the placement snapshot.
+                // A strictly better trial replaces the choice. On a tie, a coin flip may take this
+                // trial's placement snapshot instead.
                 if (stevec_zmagovalnihStanj > stevec_zmagovalnihStanj_temp)
                 {
                     izberiStanje = new Igra(preveriTrenutnoStanje);
@@ -590,10 +592,10 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                 {
                     vrednost = rand.Next(0, 2);
                     if (vrednost == 0)
-                        izberiStanje = new Igra(trenutnoStanje);
+                        izberiStanje = new Igra(preveriTrenutnoStanje);
                 }
 
-                konecZanke = DateTime.Now.TimeOfDay;
+                konecZanke = DateTime.UtcNow;
                 casTrajanjaZanke =
                     (konecZanke - zacetekZanke).TotalMilliseconds;
 
@@ -724,7 +726,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             konecSimulacije = false;
             casIzvajanje = 300;
 
-            zacetekZanke = DateTime.Now.TimeOfDay;
+            zacetekZanke = DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 // Ends the loop at once for an eliminated player.
@@ -774,14 +776,14 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                     stanjePremikaSkupno = trenutnoStanje.mapa.polja[index].steviloVojakov +
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov;
 
-                                    // Integer halving of the pooled troops drops an odd soldier.
+                                    // Halving the pooled troops gives an odd soldier to the neighbour.
                                     if (stanjePremikaSkupno / 2 >= trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
                                         trenutnoStanje.mapa.polja[index].steviloVojakov =
                                             stanjePremikaSkupno / 2;
 
                                         trenutnoStanje.mapa.polja[trenutniIndexSoseda].steviloVojakov =
-                                            stanjePremikaSkupno / 2;
+                                            stanjePremikaSkupno - stanjePremikaSkupno / 2;
                                     }
                                     else if (stanjePremikaSkupno > trenutnoStanje.mapa.polja[indexNajboljsegaSosedaLokacija].steviloVojakov)
                                     {
@@ -938,7 +940,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                         break;
                 }
 
-                konecZanke = DateTime.Now.TimeOfDay;
+                konecZanke = DateTime.UtcNow;
                 casTrajanjaZanke =
                     (konecZanke - zacetekZanke).TotalMilliseconds;
 

@@ -19,8 +19,8 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
         public bool konecSimulacije = false;
         public int index = -1;
         public int trenutniIndexSoseda = -1;
-        public TimeSpan zacetekZanke;
-        public TimeSpan konecZanke;
+        public DateTime zacetekZanke;
+        public DateTime konecZanke;
         public int casIzvajanje = 0;
         public int igralecNaVrsti = -1;
         public double casTrajanjaZanke = 0.0;
@@ -70,7 +70,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             casIzvajanje = 500; //v ms
             rand = new System.Random();
             System.Console.WriteLine("\nIgralec na potezi: " + igralecNaVrsti);
-            zacetekZanke = System.DateTime.Now.TimeOfDay;
+            zacetekZanke = System.DateTime.UtcNow;
 
             while (!konecSimulacije)
             {
@@ -97,11 +97,13 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                     {
                         trenutniIndexSoseda = tmpIgra.mapa.polja[index].indexSoseda[j];
                         if (tmpIgra.napadi(index, trenutniIndexSoseda)) steviloZmagTemp++;
-
+                        if (tmpIgra.igralci.Count <= igralecNaVrsti) break;
                     }
+                    if (tmpIgra.igralci.Count <= igralecNaVrsti) break;
                 }
 
-                // A strictly better count keeps the snapshot taken before the attacks.
+                // A strictly better count keeps the snapshot taken before the attacks; a tie may
+                // take it on a coin flip.
                 if (steviloZmagTemp > steviloZmag)
                 {
                     najboljsaPostavitev = new Igra(shranjeneNastavitve);
@@ -110,19 +112,19 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                 else if (steviloZmagTemp == steviloZmag)
                 {
                     nakljucnoPolje = rand.Next(0, 2);
-                    if (nakljucnoPolje == 0) najboljsaPostavitev = new Igra(tmpIgra);
+                    if (nakljucnoPolje == 0) najboljsaPostavitev = new Igra(shranjeneNastavitve);
                 }
 
-                konecZanke = System.DateTime.Now.TimeOfDay;
+                konecZanke = System.DateTime.UtcNow;
                 casTrajanjaZanke = (konecZanke - zacetekZanke).TotalMilliseconds;
                 // The clock is checked only after a full trial, so one trial always runs and the
                 // limit can be exceeded by one trial's length.
                 if (casTrajanjaZanke >= casIzvajanje) konecSimulacije = true;
                 else
                 {
-                    // Each trial restarts from the unreinforced state, which gets the full reserve
-                    // again.
-                    tmpIgra = new Igra(trenutnoStanje);
+                    // Each trial restarts from the unreinforced state the phase started from, which
+                    // gets the full reserve again.
+                    tmpIgra = new Igra(simulacija ? trenutnoStanje : trenutnaIgra);
                     System.Console.WriteLine("\nŠtevilo zavzetih naselij -> " + steviloZmagTemp + " | čas: " + casTrajanjaZanke + "\n");
                     steviloZmagTemp = 0;
                 }
@@ -156,7 +158,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             konecSimulacije = false;
             casIzvajanje = 400; //v ms
             rand = new System.Random();
-            zacetekZanke = System.DateTime.Now.TimeOfDay;
+            zacetekZanke = System.DateTime.UtcNow;
             while (!konecSimulacije)
             {
                 for (int i = 0; i < tmpIgra.igralci[igralecNaVrsti].indexPolj.Count; i++)
@@ -185,11 +187,12 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                 if (najboljsiSosedIndex == najboljsiSosedIndex2)
                                 {
                                     tempVojaki = tmpIgra.mapa.polja[index].steviloVojakov + tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov;
-                                    if (tempVojaki / 2 >= najboljsiSosedIndex)
+                                    if (tempVojaki / 2 >= tmpIgra.mapa.polja[najboljsiSosedIndex].steviloVojakov)
                                     {
-                                        tmpIgra.mapa.polja[index].steviloVojakov=tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov=tempVojaki/2;
+                                        tmpIgra.mapa.polja[index].steviloVojakov=tempVojaki/2;
+                                        tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov=tempVojaki-tempVojaki/2;
                                     }
-                                    else if (tempVojaki > najboljsiSosedIndex)
+                                    else if (tempVojaki > tmpIgra.mapa.polja[najboljsiSosedIndex].steviloVojakov)
                                     {
                                         nakljucnoPolje = rand.Next(0, 2);
                                         if(nakljucnoPolje==0){
@@ -204,8 +207,9 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                     }
                                     else
                                     {
-                                        // The fields are not cleared first, so this adds
-                                        // tempVojaki more troops on top of what they already hold.
+                                        // The fields are cleared first, then the pooled troops are
+                                        // dealt between them at random.
+                                        tmpIgra.mapa.polja[index].steviloVojakov=tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov=0;
                                         for (int k = 0; k < tempVojaki; k++)
                                         {
                                             nakljucnoPolje = rand.Next(0, 2);
@@ -259,6 +263,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                             }
                                             else
                                             {
+                                                tmpIgra.mapa.polja[index].steviloVojakov=tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov=0;
                                                 for (int k = 0; k < tempVojaki; k++)
                                                 {
                                                     nakljucnoPolje = rand.Next(0, 2);
@@ -277,6 +282,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                                             }
                                             else
                                             {
+                                                tmpIgra.mapa.polja[index].steviloVojakov=tmpIgra.mapa.polja[trenutniIndexSoseda].steviloVojakov=0;
                                                 for (int k = 0; k < tempVojaki; k++)
                                                 {
                                                     nakljucnoPolje = rand.Next(0, 2);
@@ -297,7 +303,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                 }
 
 
-                konecZanke = System.DateTime.Now.TimeOfDay;
+                konecZanke = System.DateTime.UtcNow;
 
                 casTrajanjaZanke = (konecZanke - zacetekZanke).TotalMilliseconds;
                 if (casTrajanjaZanke >= casIzvajanje) konecSimulacije = true;
@@ -344,6 +350,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                         else zavzel = false;
                     }
                 }
+                if (tmpIgra.igralci.Count <= igralecNaVrsti) break;
             }
             System.Console.WriteLine("Zavzetih ozemlij: " + steviloZavzetih);
             return steviloZavzetih;
@@ -363,22 +370,30 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             casIzvajanje = 200; //v ms
             trenutnoStanje = new Igra(trenutnaIgra);
             int best_score = -1;
-            zacetekZanke = System.DateTime.Now.TimeOfDay;
+            // The simulated reinforcements use shranjeneNastavitve and najboljsaPostavitev, so the
+            // candidate and the best one are kept here.
+            Igra kandidat = new Igra(trenutnaIgra);
+            Igra najboljsiKandidat = new Igra(trenutnaIgra);
+            zacetekZanke = System.DateTime.UtcNow;
 
 
             while (!konecSimulacije)
             {
+                // Every pass attacks from the real game, for the player to move.
+                trenutnoStanje = new Igra(trenutnaIgra);
+                igralecNaVrsti = igralecNaPotezi;
                 steviloZavzetihOzemelj = Napad();
                 
                 // The state right after this player's attack is the candidate; everything after it
                 // only simulates later turns.
-                shranjeneNastavitve = new Igra(tmpIgra);
+                kandidat = new Igra(tmpIgra);
 
                 trenutnoStanje = new Igra(tmpIgra);
                 FazaIgre_Fortifikacija(true);
                 trenutnoStanje = new Igra(koncnoStanje);
 
-                igralecNaVrsti = (igralecNaPotezi + 1) % steviloIgralcev;
+                // The current count keeps the index in range after players drop out.
+                igralecNaVrsti = (igralecNaPotezi + 1) % trenutnoStanje.igralci.Count;
 
                 // Simulates 2*players-1 later turns, e.g. 9 turns with 5 players.
                 for(int i=0;i<2*steviloIgralcev-1;i++)
@@ -387,33 +402,33 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                     trenutnoStanje = new Igra(koncnoStanje);
 
                     int temp = Napad();
-                    trenutnoStanje = new Igra(koncnoStanje);
+                    trenutnoStanje = new Igra(tmpIgra);
                     FazaIgre_Fortifikacija(true);
                     trenutnoStanje = new Igra(koncnoStanje);
-                    igralecNaVrsti = (igralecNaPotezi + 1) % steviloIgralcev;
+                    igralecNaVrsti = (igralecNaVrsti + 1) % trenutnoStanje.igralci.Count;
                     trenutnoStanje.posodobiProizvodnjo();
                 }
 
-                if (shranjeneNastavitve.igralci[igralecNaVrsti].indexPolj.Count > best_score)
+                if (kandidat.igralci[igralecNaPotezi].indexPolj.Count > best_score)
                 {
-                    best_score = shranjeneNastavitve.igralci[igralecNaVrsti].indexPolj.Count;
-                    najboljsaPostavitev = new Igra(shranjeneNastavitve);
+                    best_score = kandidat.igralci[igralecNaPotezi].indexPolj.Count;
+                    najboljsiKandidat = new Igra(kandidat);
                 }
 
 
-                konecZanke = System.DateTime.Now.TimeOfDay;
+                konecZanke = System.DateTime.UtcNow;
                 casTrajanjaZanke = (konecZanke - zacetekZanke).TotalMilliseconds;
                 if (casTrajanjaZanke >= casIzvajanje) konecSimulacije = true;
                 
             }
             // Checks the candidate from the last pass once more before the result is applied.
-            if (shranjeneNastavitve.igralci[igralecNaVrsti].indexPolj.Count > best_score)
+            if (kandidat.igralci[igralecNaPotezi].indexPolj.Count > best_score)
             {
-                best_score = shranjeneNastavitve.igralci[igralecNaVrsti].indexPolj.Count;
-                najboljsaPostavitev = new Igra(shranjeneNastavitve);
+                best_score = kandidat.igralci[igralecNaPotezi].indexPolj.Count;
+                najboljsiKandidat = new Igra(kandidat);
             }
 
-            trenutnaIgra = new Igra(najboljsaPostavitev);
+            trenutnaIgra = new Igra(najboljsiKandidat);
             // Production is recalculated after the chosen attack result is put in place.
             trenutnaIgra.posodobiProizvodnjo();
         }

@@ -98,33 +98,91 @@ namespace WindowsPhoneGame1.Tests
             Assert.Equal(0, vmesnik.mojaIgra.mapa.polja[zadnje].indexLastnika);
         }
 
-        [Fact]
-        public void Racunalnikova_fortifikacija_ne_pusti_polja_pod_nic()
+        /// <summary>
+        /// The computer (player 1) holds fields 1 and 2, the human fields 0 and 3; field 1 borders
+        /// 0 and 3, field 2 only 3.
+        /// </summary>
+        static Igra stiriPolja(params int[] vojaki)
         {
-            // The computer's fields 1 and 2 share their best enemy neighbour 3: its index is below
-            // the pair's 4 soldiers and its 5 soldiers are above them.
             List<Polje> polja = new List<Polje>
             {
-                new Polje(new List<Point>(), new Point(40, 100), new List<int> { 3 }, 0, 0, 1),
-                new Polje(new List<Point>(), new Point(85, 100), new List<int> { 2, 3 }, 0, 1, 2),
-                new Polje(new List<Point>(), new Point(130, 100), new List<int> { 1, 3 }, 0, 1, 2),
-                new Polje(new List<Point>(), new Point(85, 150), new List<int> { 0, 1, 2 }, 0, 0, 5)
+                new Polje(new List<Point>(), new Point(40, 100), new List<int> { 1, 3 }, 0, 0, vojaki[0]),
+                new Polje(new List<Point>(), new Point(85, 100), new List<int> { 0, 2, 3 }, 0, 1, vojaki[1]),
+                new Polje(new List<Point>(), new Point(130, 100), new List<int> { 1, 3 }, 0, 1, vojaki[2]),
+                new Polje(new List<Point>(), new Point(85, 150), new List<int> { 0, 1, 2 }, 0, 0, vojaki[3])
             };
             List<Igralec> igralci = new List<Igralec>
             {
                 new Igralec("igralec 0", Color.Red, 0, new List<int>()),
                 new Igralec("igralec 1", Color.Yellow, 0, new List<int>())
             };
-            Igra igra = new Igra(new Mapa("trikotnik", polja, new List<Skupina> { new Skupina(new List<int> { 0, 1, 2, 3 }, 2) }), igralci);
+            Igra igra = new Igra(new Mapa("stiri polja", polja, new List<Skupina> { new Skupina(new List<int> { 0, 1, 2, 3 }, 2) }), igralci);
             igra.naPotezi = 1;
+            return igra;
+        }
+
+        [Theory]
+        // Fields 1 and 2 share the best enemy neighbour 3: its index is below their 4 soldiers
+        // and its 5 soldiers are above them.
+        [InlineData(1, 2, 2, 5)]
+        // The shared neighbour's 2 soldiers let the pair halve an odd 7.
+        [InlineData(1, 3, 4, 2)]
+        // The best neighbours differ, 0 and 3, and each is stronger than the pair's 2 soldiers.
+        [InlineData(5, 1, 1, 4)]
+        public void Racunalnikova_fortifikacija_ohrani_vojake_para(int vojaki0, int vojaki1, int vojaki2, int vojaki3)
+        {
+            Igra igra = stiriPolja(vojaki0, vojaki1, vojaki2, vojaki3);
             UI racunalnik = new UI(igra);
-
             racunalnik.FazaIgre_Fortifikacija();
+            UI_Prejsnji prejsnji = new UI_Prejsnji(igra);
+            prejsnji.FazaIgre_Fortifikacija(false);
 
-            List<Polje> potem = racunalnik.trenutnaIgra.mapa.polja;
-            Assert.All(potem, p => Assert.True(p.steviloVojakov >= 0));
-            Assert.Equal(4, potem[1].steviloVojakov + potem[2].steviloVojakov);
-            Assert.Equal(new[] { 1, 5 }, new[] { potem[0].steviloVojakov, potem[3].steviloVojakov });
+            foreach (Igra potem in new[] { racunalnik.trenutnaIgra, new UI(igra).Simulacija_Fortifikacija(new Igra(igra)), prejsnji.trenutnaIgra })
+            {
+                List<Polje> polja = potem.mapa.polja;
+                Assert.All(polja, p => Assert.True(p.steviloVojakov >= 0));
+                Assert.Equal(vojaki1 + vojaki2, polja[1].steviloVojakov + polja[2].steviloVojakov);
+                Assert.Equal(new[] { vojaki0, vojaki3 }, new[] { polja[0].steviloVojakov, polja[3].steviloVojakov });
+            }
+        }
+
+        [Fact]
+        public void Racunalnikova_okrepitev_postavi_zalogo_brez_poskusnih_napadov()
+        {
+            // Dice of ones lose every trial attack, so a board taken after the trial attacks holds
+            // fewer soldiers than the placement before them.
+            Igra igra = stiriPolja(5, 2, 2, 5);
+            igra.kocka = new Kocka(1);
+            // Each after another phase of the same UI, as FazaIgre_Napadanje simulates an
+            // opponent's reinforcement right after a fortification.
+            UI racunalnik = new UI(igra);
+            racunalnik.FazaIgre_Fortifikacija();
+            racunalnik.FazaIgre_Okrepitve();
+            UI simulacija = new UI(igra);
+            simulacija.Simulacija_Fortifikacija(new Igra(igra));
+            UI_Prejsnji prejsnji = new UI_Prejsnji(igra);
+            prejsnji.FazaIgre_Okrepitve(false);
+
+            foreach (Igra potem in new[] { racunalnik.trenutnaIgra, simulacija.Simulacija_Okrepitve(new Igra(igra)), prejsnji.trenutnaIgra })
+            {
+                Assert.Equal(0, potem.igralci[1].naZalogi);
+                Assert.Equal(2 + 2 + 3, potem.mapa.polja[1].steviloVojakov + potem.mapa.polja[2].steviloVojakov);
+                Assert.Equal(new[] { 5, 5 }, new[] { potem.mapa.polja[0].steviloVojakov, potem.mapa.polja[3].steviloVojakov });
+            }
+        }
+
+        [Fact]
+        public void Prejsnji_racunalnik_uporabi_svoj_napad_ne_simuliranih_potez()
+        {
+            // Single soldiers cannot attack, so the attack leaves the board as it was, whatever
+            // the simulated later turns do.
+            Igra igra = stiriPolja(5, 1, 1, 5);
+            igra.kocka = new Kocka(1);
+            UI_Prejsnji prejsnji = new UI_Prejsnji(igra);
+
+            prejsnji.FazaIgre_Napadanje();
+
+            Assert.Equal(new[] { "0:5", "1:1", "1:1", "0:5" }, prejsnji.trenutnaIgra.mapa.polja.Select(p => p.indexLastnika + ":" + p.steviloVojakov));
         }
     }
 }
