@@ -93,8 +93,7 @@ namespace WindowsPhoneGame1
         {
             // This returns the squared distance, so compare it against squared radii. For example,
             // (0,0) and (3,4) give 25, not 5. A sum of squares is never negative.
-            double t =(Math.Pow((double)b.X - (double)a.X, 2.0) + Math.Pow((double)b.Y - (double)a.Y,2.0));
-            return Math.Abs(t);
+            return Math.Abs(Math.Pow(b.X - a.X, 2.0) + Math.Pow(b.Y - a.Y, 2.0));
             
         }
         /// <summary>

@@ -114,8 +114,7 @@ namespace WindowsPhoneGame1
         /// </summary>
         public double distance(Microsoft.Xna.Framework.Point a, Microsoft.Xna.Framework.Point b)
         {
-            double r = Math.Pow(((double)b.X - (double)a.X), 2) + Math.Pow(((double)b.Y - (double)a.Y), 2);
-            return Math.Abs(r);
+            return Math.Abs(Math.Pow(b.X - a.X, 2) + Math.Pow(b.Y - a.Y, 2));
         }
         public Mapa(string ime, System.Collections.Generic.List<Polje> polja, System.Collections.Generic.List<Skupina> skupine)
         {
