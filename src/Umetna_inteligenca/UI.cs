@@ -157,7 +157,6 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             // Local turn cursor that advances through the opponents in each trial. It is not reset
             // between trials, so it keeps rotating from wherever the last trial stopped.
             int igralecNaPotezi = igralecNaVrsti;
-            int steviloIgralcev = trenutnaIgra.igralci.Count;
 
             rand = new Random();
 

@@ -62,7 +62,6 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                 najboljsaPostavitev = new Igra(tmpIgra);
                 shranjeneNastavitve = new Igra(trenutnaIgra);
             }
-            int vojaki = tmpIgra.igralci[igralecNaVrsti].naZalogi;
             int nakljucnoPolje = 0;
             konecSimulacije = false;
             int steviloZmag = 0;
@@ -364,7 +363,6 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
             int igralecNaPotezi = trenutnaIgra.naPotezi;
             igralecNaVrsti = igralecNaPotezi;
             int steviloIgralcev = trenutnaIgra.igralci.Count;
-            int steviloZavzetihOzemelj = 0;
             rand = new System.Random();
             konecSimulacije = false;
             casIzvajanje = 200; //v ms
@@ -382,7 +380,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                 // Every pass attacks from the real game, for the player to move.
                 trenutnoStanje = new Igra(trenutnaIgra);
                 igralecNaVrsti = igralecNaPotezi;
-                steviloZavzetihOzemelj = Napad();
+                Napad();
                 
                 // The state right after this player's attack is the candidate; everything after it
                 // only simulates later turns.
@@ -401,7 +399,7 @@ namespace WindowsPhoneGame1.Umetna_inteligenca
                     FazaIgre_Okrepitve(true);
                     trenutnoStanje = new Igra(koncnoStanje);
 
-                    int temp = Napad();
+                    Napad();
                     trenutnoStanje = new Igra(tmpIgra);
                     FazaIgre_Fortifikacija(true);
                     trenutnoStanje = new Igra(koncnoStanje);
