@@ -70,7 +70,7 @@ namespace WindowsPhoneGame1
         /// belongs to exactly one field. Ties go to the lower field index because only a strictly
         /// smaller distance replaces the best.
         /// </summary>
-        public void dodeliRobneZočke()
+        public void dodeliRobneTocke()
         {
             double minDistance = double.MaxValue;
             double temp;
@@ -123,7 +123,7 @@ namespace WindowsPhoneGame1
             this.skupine = new System.Collections.Generic.List<Skupina>(skupine);
             // Border cells are assigned at construction, so the fields passed in need their
             // centres set first.
-            dodeliRobneZočke();
+            dodeliRobneTocke();
 
         }
         /// <summary>
