@@ -31,7 +31,7 @@ namespace WindowsPhoneGame1
         Texture2D upTeX;
 
         Color a;
-        Texture2D starTexture;
+        Texture2D terenTekstura;
         SpriteFont pisava;
         TouchCollection prejsnoStanje;
         MouseState prejsnaMiska;
@@ -81,7 +81,7 @@ namespace WindowsPhoneGame1
             logo = Content.Load<Texture2D>("slike/logo");
             meni = Content.Load<Texture2D>("slike/meni");
             nastavitveTextura = Content.Load<Texture2D>("slike/nastavitve");
-            starTexture = Content.Load<Texture2D>("slike/logo");
+            terenTekstura = Content.Load<Texture2D>("slike/logo");
             kvadratTeX = Content.Load<Texture2D>("slike/kvadrat");
             pisava = Content.Load<SpriteFont>("pisava");
 
@@ -232,23 +232,23 @@ namespace WindowsPhoneGame1
                         // reuse them cyclically, so groups 0 and 5 look the same.
                         if (trenutnoPolje.skupina % 5 == 0)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/morje");
+                            terenTekstura = Content.Load<Texture2D>("slike/morje");
                         }
                         else if (trenutnoPolje.skupina % 5 == 1)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/dirt");
+                            terenTekstura = Content.Load<Texture2D>("slike/dirt");
                         }
                         else if (trenutnoPolje.skupina % 5 == 2)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/pesek");
+                            terenTekstura = Content.Load<Texture2D>("slike/pesek");
                         }
                         else if (trenutnoPolje.skupina % 5 == 3)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/kamenje");
+                            terenTekstura = Content.Load<Texture2D>("slike/kamenje");
                         }
                         else if (trenutnoPolje.skupina % 5 == 4)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/trava");
+                            terenTekstura = Content.Load<Texture2D>("slike/trava");
                         }
                         foreach (Point trenutnaRobnaTocka in trenutnoPolje.robneTocke)
                         {
@@ -258,10 +258,10 @@ namespace WindowsPhoneGame1
                             // Tiles are 22 px, so neighbours overlap by 2 px and leave no gaps.
                             // The tile is tinted halfway between the owner's colour and white.
                             if (trenutnaRobnaTocka.Y % 2 == 0)
-                                spriteBatch.Draw(starTexture, new Rectangle(-2 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, -6 + (15 * trenutnaRobnaTocka.Y), 22, 22), Color.Lerp( MojVmesnik.mojaIgra.igralci[trenutnoPolje.indexLastnika].barva, Color.White, 0.5f));
+                                spriteBatch.Draw(terenTekstura, new Rectangle(-2 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, -6 + (15 * trenutnaRobnaTocka.Y), 22, 22), Color.Lerp( MojVmesnik.mojaIgra.igralci[trenutnoPolje.indexLastnika].barva, Color.White, 0.5f));
                             
                             else
-                                spriteBatch.Draw(starTexture, new Rectangle(-12 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, 9 + (15 * (trenutnaRobnaTocka.Y - 1)), 22, 22), Color.Lerp( MojVmesnik.mojaIgra.igralci[trenutnoPolje.indexLastnika].barva, Color.White,0.5f));
+                                spriteBatch.Draw(terenTekstura, new Rectangle(-12 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, 9 + (15 * (trenutnaRobnaTocka.Y - 1)), 22, 22), Color.Lerp( MojVmesnik.mojaIgra.igralci[trenutnoPolje.indexLastnika].barva, Color.White,0.5f));
                             
                         }
                     }
@@ -402,31 +402,31 @@ namespace WindowsPhoneGame1
                     {
                         if (trenutnoPolje.skupina % 5 == 0)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/morje");
+                            terenTekstura = Content.Load<Texture2D>("slike/morje");
                         }
                         else if (trenutnoPolje.skupina % 5 == 1)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/dirt");
+                            terenTekstura = Content.Load<Texture2D>("slike/dirt");
                         }
                         else if (trenutnoPolje.skupina % 5 == 2)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/pesek");
+                            terenTekstura = Content.Load<Texture2D>("slike/pesek");
                         }
                         else if (trenutnoPolje.skupina % 5 == 3)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/kamenje");
+                            terenTekstura = Content.Load<Texture2D>("slike/kamenje");
                         }
                         else if (trenutnoPolje.skupina % 5 == 4)
                         {
-                            starTexture = Content.Load<Texture2D>("slike/trava");
+                            terenTekstura = Content.Load<Texture2D>("slike/trava");
                         }
                         foreach (Point trenutnaRobnaTocka in trenutnoPolje.robneTocke)
                         {
                             if (trenutnaRobnaTocka.Y % 2 == 0)
-                                spriteBatch.Draw(starTexture, new Rectangle(-2 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, -6 + (15 * trenutnaRobnaTocka.Y), 22, 22), Color.White);
+                                spriteBatch.Draw(terenTekstura, new Rectangle(-2 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, -6 + (15 * trenutnaRobnaTocka.Y), 22, 22), Color.White);
                             
                             else
-                                spriteBatch.Draw(starTexture, new Rectangle(-12 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, 9 + (15 * (trenutnaRobnaTocka.Y - 1)), 22, 22), Color.White);
+                                spriteBatch.Draw(terenTekstura, new Rectangle(-12 + (21 * trenutnaRobnaTocka.X) - trenutnaRobnaTocka.X, 9 + (15 * (trenutnaRobnaTocka.Y - 1)), 22, 22), Color.White);
                             
                         }
                     }
