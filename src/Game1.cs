@@ -278,15 +278,15 @@ namespace WindowsPhoneGame1
                         {
                             List<Color> barve = new List<Color>();
                             int i = 0;
-                            bool ali = false;
+                            bool zamenjaniXY = false;
                             // The rasteriser fills barve with one colour per returned point. When
-                            // it sets ali, the points come back with X and Y swapped, and the loop
-                            // swaps them back when drawing.
-                            List<Point> crte = mojaRast.crtaRasteriziraj(trenutnoPolje.sredina, MojVmesnik.mojaIgra.mapa.polja[soseski].sredina, ref barve, ref ali);
+                            // it sets zamenjaniXY, the points come back with X and Y swapped, and
+                            // the loop swaps them back when drawing.
+                            List<Point> crte = mojaRast.crtaRasteriziraj(trenutnoPolje.sredina, MojVmesnik.mojaIgra.mapa.polja[soseski].sredina, ref barve, ref zamenjaniXY);
                             i = 0;
                             while (i < crte.Count)
                             {
-                                if (ali == false)
+                                if (zamenjaniXY == false)
                                     spriteBatch.Draw(dumyTexture, new Rectangle(crte[i].X, crte[i].Y, 1, 1), barve[i]);
                                 else
                                     spriteBatch.Draw(dumyTexture, new Rectangle(crte[i].Y, crte[i].X, 1, 1), barve[i]);
@@ -440,12 +440,12 @@ namespace WindowsPhoneGame1
                         {
                             List<Color> barve = new List<Color>();
                             int i = 0;
-                            bool ali = false;
-                            List<Point> crte = mojaRasterizacija.crtaRasteriziraj(trenutnoPolje.sredina, MojVmesnik.mojaIgra.mapa.polja[soseski].sredina, ref barve, ref ali);
+                            bool zamenjaniXY = false;
+                            List<Point> crte = mojaRasterizacija.crtaRasteriziraj(trenutnoPolje.sredina, MojVmesnik.mojaIgra.mapa.polja[soseski].sredina, ref barve, ref zamenjaniXY);
                             i = 0;
                             while (i < crte.Count)
                             {
-                                if (ali == false)
+                                if (zamenjaniXY == false)
                                     spriteBatch.Draw(dumyTexture, new Rectangle(crte[i].X, crte[i].Y, 1, 1), barve[i]);
                                 else
                                     spriteBatch.Draw(dumyTexture, new Rectangle(crte[i].Y, crte[i].X, 1, 1), barve[i]);

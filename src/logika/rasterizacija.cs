@@ -11,14 +11,14 @@ namespace WindowsPhoneGame1.logika
     {
         /// <summary>
         /// Returns two pixels a step, and in barve their colour: white scaled by the coverage. A
-        /// steep line is walked with x and y swapped; ali is then set and the points come back
-        /// swapped.
+        /// steep line is walked with x and y swapped; zamenjaniXY is then set and the points come
+        /// back swapped.
         /// </summary>
-        public List<Point> crtaRasteriziraj(Point a, Point b, ref List<Color> barve, ref bool ali)
+        public List<Point> crtaRasteriziraj(Point a, Point b, ref List<Color> barve, ref bool zamenjaniXY)
         {
             List<Point> tocke = new List<Point>();
-            ali = Math.Abs(b.Y - a.Y) > Math.Abs(b.X - a.X);
-            if (ali)
+            zamenjaniXY = Math.Abs(b.Y - a.Y) > Math.Abs(b.X - a.X);
+            if (zamenjaniXY)
             {
                 a = new Point(a.Y, a.X);
                 b = new Point(b.Y, b.X);

@@ -12,11 +12,11 @@ namespace WindowsPhoneGame1.Tests
         {
             rasterizacija rast = new rasterizacija();
             List<Color> barve = new List<Color>();
-            bool ali = false;
+            bool zamenjaniXY = false;
 
             // From (0,0) to (4,2): half a pixel up each step, so two half-bright pixels at x 1.
-            List<Point> tocke = rast.crtaRasteriziraj(new Point(4, 2), new Point(0, 0), ref barve, ref ali);
-            Assert.False(ali);
+            List<Point> tocke = rast.crtaRasteriziraj(new Point(4, 2), new Point(0, 0), ref barve, ref zamenjaniXY);
+            Assert.False(zamenjaniXY);
             Assert.Equal(10, tocke.Count);
             Assert.Equal(barve.Count, tocke.Count);
             Assert.Equal(new Point(0, 0), tocke[0]);
@@ -26,8 +26,8 @@ namespace WindowsPhoneGame1.Tests
             Assert.Equal(Color.White * 0.5f, barve[3]);
 
             barve = new List<Color>();
-            tocke = rast.crtaRasteriziraj(new Point(10, 20), new Point(10, 30), ref barve, ref ali);
-            Assert.True(ali);
+            tocke = rast.crtaRasteriziraj(new Point(10, 20), new Point(10, 30), ref barve, ref zamenjaniXY);
+            Assert.True(zamenjaniXY);
             Assert.Equal(22, tocke.Count);
             Assert.Equal(new Point(20, 10), tocke[0]);
             Assert.Equal(new Point(30, 10), tocke[20]);
